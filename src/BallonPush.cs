@@ -1,0 +1,58 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BallonPush : MonoBehaviour
+{
+	public Transform TextDead;
+	
+	public Transform BallsExplode;
+
+	public BallonPush() { }
+
+	public virtual void OnTriggerEnter (Collider other)
+	{
+		if (other.tag == "DestroyOldBoy")
+		{
+			BallPush();
+		}
+	}
+
+	public virtual void BallPush()
+	{
+		// With no position given, the prefab's own transform is used.
+		Instantiate(TextDead);
+		
+		Instantiate(BallsExplode, transform.position, transform.rotation);
+		
+		// Removing these components ends control, lives, HUD and this handler. Destroy takes
+		// effect at frame end, so the rest of this method still runs.
+		Destroy(GetComponent(typeof(OldBoyControl)) as OldBoyControl);
+		
+		Destroy(GetComponent(typeof(BallonPush)) as BallonPush);
+		
+		Destroy(GetComponent(typeof(OldBoyLifes)) as OldBoyLifes);
+		
+		Destroy(GetComponent(typeof(BallonPushUp)) as BallonPushUp);
+		
+		Destroy(GetComponent(typeof(OldBoyGuiLife)) as OldBoyGuiLife);
+		
+		Destroy(GetComponent(typeof(ScoreGemGui)) as ScoreGemGui);
+		
+		animation.CrossFade("dead");
+		
+		((Rigidbody)transform.GetComponent(typeof(Rigidbody))).useGravity = true;
+		
+		// Find returns only one object per name, so each line removes at most one clone of that
+		// colour.
+		Destroy(GameObject.Find("BallonsBlack(Clone)"));
+		Destroy(GameObject.Find("BallonsBlue(Clone)"));
+		Destroy(GameObject.Find("BallonsGreen(Clone)"));
+		Destroy(GameObject.Find("BallonsGrey(Clone)"));
+		Destroy(GameObject.Find("BallonsOrange(Clone)"));
+		Destroy(GameObject.Find("BallonsRed(Clone)"));
+		Destroy(GameObject.Find("BallonsRoyal(Clone)"));
+		Destroy(GameObject.Find("BallonsViolet(Clone)"));
+		Destroy(GameObject.Find("BallonsWhite(Clone)"));
+		Destroy(GameObject.Find("BallonsYellow(Clone)"));
+	}
+}
