@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		public Component AddComponent(string className) => AddComponent(Type.GetType("UnityEngine." + className));
 
-		Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			Component component = (Component)Activator.CreateInstance(type);
 			component.gameObject = this;
