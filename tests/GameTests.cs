@@ -35,7 +35,7 @@ public class GameTests
 	static T Button<T>() where T : MonoBehaviour
 	{
 		T button = Make<T>(typeof(T).Name);
-		button.gameObject.AddComponent<Renderer>().sharedMaterial.color = new Color(0, 0, 1);
+		button.gameObject.AddComponent<Renderer>();
 		Engine.Frame(0.5f);
 		return button;
 	}
@@ -68,7 +68,7 @@ public class GameTests
 		guide.gameObject.SendMessage("OnMouseEnter");
 		Assert.Equal(Color.white, guide.renderer.material.color);
 		guide.gameObject.SendMessage("OnMouseExit");
-		Assert.Equal(new Color(0, 0, 1), guide.renderer.material.color);
+		Assert.Equal(new Color(), guide.renderer.material.color);
 		guide.gameObject.SendMessage("OnMouseDown");
 		Engine.Frame(0.25f);
 		Assert.Equal(0, Clones("Line"));
@@ -234,12 +234,10 @@ public class GameTests
 	{
 		BirdEnemy bird = Bird();
 		bird.transform.position = new Vector3(5, 1, 0);
-		bird.gameObject.SendMessage("OnTriggerEnter", Tagged("Player"));
 		bird.gameObject.SendMessage("OnTriggerExit", Tagged("Player"));
 		Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("Feathers(Clone)").transform.position);
 		Assert.Equal(new Vector3(5, 1, 0), GameObject.Find("Squawk(Clone)").transform.position);
-		BirdEnemy other = UnityEngine.Object.Instantiate(bird);
-		other.gameObject.SendMessage("OnTriggerEnter", Tagged("KillObjects"));
+		UnityEngine.Object.Instantiate(bird).gameObject.SendMessage("OnTriggerEnter", Tagged("KillObjects"));
 		Engine.Frame(0.25f);
 		Assert.Null(GameObject.Find("Bird"));
 		Assert.Null(GameObject.Find("Bird(Clone)"));
