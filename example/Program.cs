@@ -41,8 +41,6 @@ void Step(string action, float seconds, Action act = null)
 
 void Say(string what) => Console.WriteLine("  " + what);
 
-GameObject Live(string name) => GameObject.scene.First(g => g.name == name);
-
 void Menu()
 {
 	MenuPlay play = Button<MenuPlay>("Play");
@@ -59,14 +57,14 @@ void Menu()
 }
 
 Menu();
-GameObject guideButton = Live("Guide"), flyer = Live("OldBoy");
+GameObject guideButton = GameObject.Find("Guide"), flyer = GameObject.Find("OldBoy");
 foreach (string message in new[] { "OnMouseEnter", "OnMouseExit" })
 {
 	guideButton.SendMessage(message);
 	Say($"{message} on Guide: colour {guideButton.GetComponent<Renderer>().material.color}");
 }
 Step("click Guide, wait half a second", 0.5f, () => guideButton.SendMessage("OnMouseDown"));
-Step("click Play, wait a second", 1, () => Live("Play").SendMessage("OnMouseDown"));
+Step("click Play, wait a second", 1, () => GameObject.Find("Play").SendMessage("OnMouseDown"));
 Say($"old boy at {flyer.transform.position}, playing up: {flyer.GetComponent<Animation>().IsPlaying("up")}, gravity: {flyer.GetComponent<Rigidbody>().useGravity}");
 Step("wait a second", 1);
 Say("level loaded: " + Application.loadedLevelName);
@@ -122,16 +120,16 @@ Step("hold StringAdjust for a second", 1, () => Input.axes["StringAdjust"] = 1);
 Input.axes.Clear();
 Say($"string length {balloonString.stringLength:0.##}, joint limit {balloonString.linearLimit.limit:0.##}, line of {line.positionCount} points from {line.GetPosition(0)} to {line.GetPosition(line.positionCount - 1)}");
 Step("run past ten seconds", 12 - Time.time);
-GameObject flying = Live("Bird(Clone)");
+GameObject flying = GameObject.Find("Bird(Clone)");
 Say($"first bird at {flying.transform.position}, diving: {flying.GetComponent<Animation>().IsPlaying("flydown")}, sound {flying.GetComponent<AudioSource>().clip.name}");
 Step("a gem and a heart touch the old boy", 0.25f, () =>
 {
-	Live("Gem(Clone)").SendMessage("OnTriggerEnter", player);
-	Live("Heart(Clone)").SendMessage("OnTriggerEnter", player);
+	GameObject.Find("Gem(Clone)").SendMessage("OnTriggerEnter", player);
+	GameObject.Find("Heart(Clone)").SendMessage("OnTriggerEnter", player);
 });
-Step("a bird leaves the old boy", 0.25f, () => Live("Bird(Clone)").SendMessage("OnTriggerExit", player));
-Step("a bird enters the boundary", 0.25f, () => Live("Bird(Clone)").SendMessage("OnTriggerEnter", boundary));
-Step("a gem leaves the boundary", 0.25f, () => Live("Gem(Clone)").SendMessage("OnTriggerExit", boundary));
+Step("a bird leaves the old boy", 0.25f, () => GameObject.Find("Bird(Clone)").SendMessage("OnTriggerExit", player));
+Step("a bird enters the boundary", 0.25f, () => GameObject.Find("Bird(Clone)").SendMessage("OnTriggerEnter", boundary));
+Step("a gem leaves the boundary", 0.25f, () => GameObject.Find("Gem(Clone)").SendMessage("OnTriggerExit", boundary));
 Step("the bird spawner meets End Game", 0.25f, () => birds.gameObject.SendMessage("OnTriggerEnter", Tagged("End Game")));
 Step("the old boy meets DestroyOldBoy, wait a second", 1, () => oldBoy.SendMessage("OnTriggerEnter", Tagged("DestroyOldBoy")));
 Say($"old boy at {oldBoy.transform.position}, playing dead: {oldBoy.GetComponent<Animation>().IsPlaying("dead")}, components gone: {string.Join(", ", lives.Where(t => oldBoy.GetComponent(t) == null).Select(t => t.Name))}");
@@ -140,5 +138,5 @@ Input.held.Clear();
 Say("level loaded: " + Application.loadedLevelName);
 
 Menu();
-Step("click Quit, wait a second", 1, () => Live("Quit").SendMessage("OnMouseDown"));
+Step("click Quit, wait a second", 1, () => GameObject.Find("Quit").SendMessage("OnMouseDown"));
 Say("quit: " + Application.quitCalled);
