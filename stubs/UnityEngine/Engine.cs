@@ -48,7 +48,8 @@ public static class Engine
 	static void Remove(GameObject gameObject)
 	{
 		GameObject.scene.Remove(gameObject);
-		foreach (Transform child in gameObject.transform.children)
+		gameObject.transform.parent = null;
+		foreach (Transform child in gameObject.transform.children.ToList())
 			Remove(child.gameObject);
 	}
 
