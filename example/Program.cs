@@ -118,7 +118,7 @@ Step("Up arrow, wait a second", 1.25f, () => Input.pressed.Add(KeyCode.UpArrow))
 Step("Down arrow", 0.25f, () => Input.pressed.Add(KeyCode.DownArrow));
 Step("hold StringAdjust for a second", 1, () => Input.axes["StringAdjust"] = 1);
 Input.axes.Clear();
-Say($"string length {balloonString.stringLength:0.##}, joint limit {balloonString.linearLimit.limit:0.##}, line of {line.positionCount} points from {line.GetPosition(0)} to {line.GetPosition(line.positionCount - 1)}");
+Say($"string length {balloonString.stringLength:0.##}, joint limit {balloonString.segements[3].gameObject.GetComponent<ConfigurableJoint>().linearLimit.limit:0.##}, line of {line.positionCount} points from {line.GetPosition(0)} to {line.GetPosition(line.positionCount - 1)}");
 Step("run past ten seconds", 12 - Time.time);
 GameObject flying = GameObject.Find("Bird(Clone)");
 Say($"first bird at {flying.transform.position}, diving: {flying.GetComponent<Animation>().IsPlaying("flydown")}, sound {flying.GetComponent<AudioSource>().clip.name}");

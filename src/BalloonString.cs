@@ -76,6 +76,7 @@ public class BalloonString : MonoBehaviour
 			
 			// For example, length 4 over 4 segments gives 4/3 per joint.
 			linearLimit.limit = stringLength / (segements.Length - 1);
+			((ConfigurableJoint)component).linearLimit = linearLimit;
 			
 			x++;
 		}

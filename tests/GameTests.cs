@@ -142,7 +142,7 @@ public class GameTests
 		Engine.Frame(0.25f);
 		Assert.Same(hand, balloonString.segements[1].gameObject.GetComponent<ConfigurableJoint>().connectedBody);
 		Assert.Equal(4.2f, balloonString.stringLength, 4);
-		Assert.Equal(4.2f / 3, balloonString.linearLimit.limit, 4);
+		Assert.Equal(4.2f / 3, balloonString.segements[3].gameObject.GetComponent<ConfigurableJoint>().linearLimit.limit, 4);
 		LineRenderer line = balloonString.@string;
 		Assert.Equal(5, line.positionCount);
 		Assert.Equal(new Vector3(0, 1, 0), line.GetPosition(0));

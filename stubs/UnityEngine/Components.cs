@@ -24,6 +24,7 @@ public class Rigidbody : Component
 public class ConfigurableJoint : Component
 {
 	public Rigidbody connectedBody;
+	public SoftJointLimit linearLimit;
 }
 
 public struct SoftJointLimit
