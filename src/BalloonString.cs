@@ -28,19 +28,15 @@ public class BalloonString : MonoBehaviour
 		{
 			segements[x].position = segements[0].position;
 			
-			Component component = segements[x].GetComponent("ConfigurableJoint");
-			
 			x++;
 		}
-		((ConfigurableJoint)((Transform) segements[1]).GetComponent(typeof(ConfigurableJoint))).connectedBody = ((Transform) segements[0]).rigidbody;
+		((ConfigurableJoint)segements[1].GetComponent(typeof(ConfigurableJoint))).connectedBody = segements[0].rigidbody;
 		// Segments are stacked above the hand, linearLimit.limit apart. For example, limit 1 puts
 		// segment 3 three units up.
 		x = 1;
 		while (x < segements.Length)
 		{
 			segements[x].position = segements[0].position + new Vector3(0, linearLimit.limit * x, 0);
-			
-			Component component2 = segements[x].GetComponent("ConfigurableJoint");
 			
 			x++;
 		}
@@ -55,28 +51,28 @@ public class BalloonString : MonoBehaviour
 		
 		@string.SetVertexCount(res);
 		
-		float num = 0;
+		float point = 0;
 		
-		while (num < res)
+		while (point < res)
 		{
-			// t = num/(res-1). With res 5 that gives 0, 0.25, 0.5, 0.75 and 1, so the line ends on
+			// t = point/(res-1). With res 5 that gives 0, 0.25, 0.5, 0.75 and 1, so the line ends on
 			// segments 0 and 3. At least four segments are needed.
-			@string.SetPosition((int)num,
-                                CubicBezier((num / (res - 1)), segements[0].position,
+			@string.SetPosition((int)point,
+                                CubicBezier(point / (res - 1), segements[0].position,
                                             segements[1].position, segements[2].position,
                                             segements[3].position));
 			
-			num += 1;
+			point += 1;
 		}
 		
 		x = 1;
 		while (x < segements.Length)
 		{
-			Component component = segements[x].GetComponent("ConfigurableJoint");
+			Component joint = segements[x].GetComponent("ConfigurableJoint");
 			
 			// For example, length 4 over 4 segments gives 4/3 per joint.
 			linearLimit.limit = stringLength / (segements.Length - 1);
-			((ConfigurableJoint)component).linearLimit = linearLimit;
+			((ConfigurableJoint)joint).linearLimit = linearLimit;
 			
 			x++;
 		}
