@@ -24,7 +24,7 @@ public class BirdEnemy : MonoBehaviour
 	
 	public virtual void Start ()
 	{
-		target = base.transform.Find("/OldBoy/FredBody/EnemyTarget");
+		target = transform.Find("/OldBoy/FredBody/EnemyTarget");
 	}
 	
 	public virtual void Awake ()
@@ -41,15 +41,15 @@ public class BirdEnemy : MonoBehaviour
 	{
 		// Distance is taken before this frame's move, so the dive check lags the movement by one
 		// frame.
-		float num = (target.position - base.transform.position).magnitude;
+		float distance = (target.position - transform.position).magnitude;
 		
-		base.transform.Translate(Vector3.left * Time.deltaTime * BirdSpeed);
+		transform.Translate(Vector3.left * Time.deltaTime * BirdSpeed);
 		
 		animation.CrossFade("flyup");
 		
 		// Dives only while strictly closer than BirdDistance (default 10); at exactly 10 the bird
 		// keeps flying level.
-		if (!(num >= BirdDistance))
+		if (distance < BirdDistance)
 		{
 			BirdAttack();
 		}
@@ -59,9 +59,9 @@ public class BirdEnemy : MonoBehaviour
 	{
 		// yVelocity carries over between frames, so the ease stays smooth. It starts at 5 from the
 		// constructor.
-		float num = Mathf.SmoothDamp(base.transform.position.y, target.position.y, ref yVelocity, smoothTime);
+		float height = Mathf.SmoothDamp(transform.position.y, target.position.y, ref yVelocity, smoothTime);
 		
-		base.transform.position = new Vector3(base.transform.position.x, num, base.transform.position.z);
+		transform.position = new Vector3(transform.position.x, height, transform.position.z);
 		
 		animation.CrossFade("flydown");
 	}
@@ -72,7 +72,7 @@ public class BirdEnemy : MonoBehaviour
 		{
 			// The int Range excludes its maximum, so any clip can be picked. BirdSound needs at
 			// least one clip.
-			audio.clip = BirdSound[UnityEngine.Random.Range(0, BirdSound.Length)];
+			audio.clip = BirdSound[Random.Range(0, BirdSound.Length)];
 			audio.Play();
 			// A new clip restarts the one AudioSource every audioStepLength seconds (0.2 by
 			// default).
@@ -99,18 +99,18 @@ public class BirdEnemy : MonoBehaviour
 	
 	public virtual void BirdKill ()
 	{
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 	
 	public virtual void BirdImpact ()
 	{
 		// Three units along the bird's local left, the way it flies.
-		Vector3 position = base.transform.TransformPoint(Vector3.left * 3f);
+		Vector3 position = transform.TransformPoint(Vector3.left * 3f);
 		
-		Object.Instantiate(BirdParticle, position, BirdParticle.transform.rotation);
+		Instantiate(BirdParticle, position, BirdParticle.transform.rotation);
 		
-		Object.Instantiate(BirdSoundDead, base.transform.position, base.transform.rotation);
+		Instantiate(BirdSoundDead, transform.position, transform.rotation);
 		
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }
