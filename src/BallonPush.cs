@@ -26,21 +26,21 @@ public class BallonPush : MonoBehaviour
 		
 		// Removing these components ends control, lives, HUD and this handler. Destroy takes
 		// effect at frame end, so the rest of this method still runs.
-		Destroy(GetComponent(typeof(OldBoyControl)) as OldBoyControl);
+		Destroy(GetComponent(typeof(OldBoyControl)));
 		
-		Destroy(GetComponent(typeof(BallonPush)) as BallonPush);
+		Destroy(GetComponent(typeof(BallonPush)));
 		
-		Destroy(GetComponent(typeof(OldBoyLifes)) as OldBoyLifes);
+		Destroy(GetComponent(typeof(OldBoyLifes)));
 		
-		Destroy(GetComponent(typeof(BallonPushUp)) as BallonPushUp);
+		Destroy(GetComponent(typeof(BallonPushUp)));
 		
-		Destroy(GetComponent(typeof(OldBoyGuiLife)) as OldBoyGuiLife);
+		Destroy(GetComponent(typeof(OldBoyGuiLife)));
 		
-		Destroy(GetComponent(typeof(ScoreGemGui)) as ScoreGemGui);
+		Destroy(GetComponent(typeof(ScoreGemGui)));
 		
 		animation.CrossFade("dead");
 		
-		((Rigidbody)transform.GetComponent(typeof(Rigidbody))).useGravity = true;
+		rigidbody.useGravity = true;
 		
 		// Find returns only one object per name, so each line removes at most one clone of that
 		// colour.

@@ -20,22 +20,22 @@ public class BallonPushUp : MonoBehaviour
 		// Same death sequence as BallPush, but no balloon explosion is spawned.
 		Instantiate(TextDead);
 
-		Destroy(GetComponent(typeof(OldBoyControl)) as OldBoyControl);
+		Destroy(GetComponent(typeof(OldBoyControl)));
 		
-		Destroy(GetComponent(typeof(BallonPush)) as BallonPush);
+		Destroy(GetComponent(typeof(BallonPush)));
 		
-		Destroy(GetComponent(typeof(OldBoyLifes)) as OldBoyLifes);
+		Destroy(GetComponent(typeof(OldBoyLifes)));
 		
 		// Destroy is deferred to frame end, so the steps below still run.
-		Destroy(GetComponent(typeof(BallonPushUp)) as BallonPushUp);
+		Destroy(GetComponent(typeof(BallonPushUp)));
 		
-		Destroy(GetComponent(typeof(OldBoyGuiLife)) as OldBoyGuiLife);
+		Destroy(GetComponent(typeof(OldBoyGuiLife)));
 		
-		Destroy(GetComponent(typeof(ScoreGemGui)) as ScoreGemGui);
+		Destroy(GetComponent(typeof(ScoreGemGui)));
 		
 		animation.CrossFade("dead");
 		
-		((Rigidbody)transform.GetComponent(typeof(Rigidbody))).useGravity = true;
+		rigidbody.useGravity = true;
 		
 		// Find gives one object per name, so at most one clone of each colour is removed.
 		Destroy(GameObject.Find("BallonsBlack(Clone)"));

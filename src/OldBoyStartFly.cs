@@ -16,7 +16,7 @@ public class OldBoyStartFly : MonoBehaviour {
 		// A Rigidbody is added only here, with gravity off, so the character drifts at a constant
 		// velocity instead of falling.
 		gameObject.AddComponent ("Rigidbody");
-		( ( Rigidbody  )transform.GetComponent ( typeof ( Rigidbody ))).useGravity  = false;
+		rigidbody.useGravity = false;
 		rigidbody.velocity = new Vector3 (BalloonFly, BalloonFlyHight, 0);
 	}
 }
