@@ -21,7 +21,7 @@ public class BirdsController : MonoBehaviour
 	
 	public virtual void BirdCreate ()
 	{
-		if (!(Time.time <= NextBird))
+		if (Time.time > NextBird)
 		{
 			NextBird = Time.time + BirdRate;
 			

@@ -23,7 +23,7 @@ public class HeartController : MonoBehaviour
 
 	public virtual void HeartCreate()
 	{
-		if (!(Time.time <= NextHeart))
+		if (Time.time > NextHeart)
 		{
 			NextHeart = Time.time + HeartRate;
 			
