@@ -7,8 +7,6 @@ public class BallonPush : MonoBehaviour
 	
 	public Transform BallsExplode;
 
-	public BallonPush() { }
-
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.tag == "DestroyOldBoy")

@@ -5,8 +5,6 @@ public class BallonPushUp : MonoBehaviour
 {
 	public Transform TextDead;
 	
-	public BallonPushUp() { }
-
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.tag == "DestroyOldBoyUp")

@@ -5,8 +5,6 @@ public class BalloonParticle : MonoBehaviour
 {
 	public Transform ParticleBall;
 	
-	public BalloonParticle() { }
-	
 	public virtual void Update()
 	{
 		// GetKeyDown is true only on the press frame, so there is one burst per press.

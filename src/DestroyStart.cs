@@ -4,8 +4,6 @@ using System.Collections;
 [System.Serializable]
 public class DestroyStart : MonoBehaviour
 {
-	public DestroyStart() { }
-
 	public virtual void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.UpArrow))

@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class EscapeGame : MonoBehaviour
 {
-	public EscapeGame() { }
-
 	public virtual void Update()
 	{
 		// GetKey stays true while the key is held, so the load is asked for on every such frame.

@@ -8,8 +8,6 @@ public class OldObjectLife : MonoBehaviour
 	
 	public GameObject LifeSound;
 	
-	public OldObjectLife() { }
-
 	public virtual void Update()
 	{
 		// A new five-second wait starts every frame. The first to finish removes the heart.
